@@ -1,0 +1,80 @@
+/*
+ * Holds one surface material's ID and four physics values, reads them from an XML node's
+ * attributes and writes them back as a single material element line; each property setter raises
+ * PropertyChanged so bound editors refresh, even when the value does not change.
+ */
+using System;
+using System.ComponentModel;
+using System.Xml;
+
+namespace Dorvidex.WorldOfGoo.Cheat
+{
+    internal sealed class Material : INotifyPropertyChanged
+    {
+        private string id;
+        private double friction, bounce, minimumBounceVelocity, stickiness;
+
+        public Material(string id = "Unnamed", double friction = 0, double bounce = 0, double minbouncevel = 0,
+            double stickiness = 0)
+        {
+            ID = id;
+            Friction = friction;
+            Bounce = bounce;
+            MinimumBounceVelocity = minbouncevel;
+            Stickiness = stickiness;
+        }
+        private Material(string id, string friction, string bounce, string minbouncevel, string stickiness) :
+            this(id, Convert.ToDouble(friction), Convert.ToDouble(bounce), Convert.ToDouble(minbouncevel),
+            Convert.ToDouble(stickiness)) { }
+        /// <summary>
+        /// Missing numeric attributes become "0" before parsing, so an element with only an id
+        /// yields a material with all four values at 0.
+        /// </summary>
+        public Material(XmlNode node) : this(R.GetAttribute(node, "id"), R.GetAttribute(node, "friction") ?? "0",
+            R.GetAttribute(node, "bounce") ?? "0", R.GetAttribute(node, "minbouncevel") ?? "0", 
+            R.GetAttribute(node, "stickiness") ?? "0") { }
+
+        public string ID { get { return id; } set { id = value; OnPropertyChanged("ID"); } }
+        public double Friction
+        {
+            get { return friction; }
+            set { friction = value; OnPropertyChanged("Friction"); }
+        }
+        public double Bounce
+        {
+            get { return bounce; }
+            set { bounce = value; OnPropertyChanged("Bounce"); }
+        }
+        public double MinimumBounceVelocity
+        {
+            get { return minimumBounceVelocity; }
+            set { minimumBounceVelocity = value; OnPropertyChanged("MinimumBounceVelocity"); }
+        }
+        public double Stickiness
+        {
+            get { return stickiness; }
+            set { stickiness = value; OnPropertyChanged("Stickiness"); }
+        }
+        private void OnPropertyChanged(string name)
+        {
+            if (PropertyChanged != null) PropertyChanged(this, new PropertyChangedEventArgs(name));
+        }
+        /// <summary>
+        /// Values whose magnitude is at most 0.0001 are left out and read back as 0, so friction
+        /// 0.00005 is lost on a round trip; an empty ID is also omitted, and doubles are formatted
+        /// with the current culture, matching the parse above.
+        /// </summary>
+        public override string ToString()
+        {
+            string result = "  <material";
+            if (!string.IsNullOrEmpty(ID)) result += " id=\"" + ID + '"';
+            if (Math.Abs(Friction) > 0.0001) result += " friction=\"" + Friction + '"';
+            if (Math.Abs(Bounce) > 0.0001) result += " bounce=\"" + Bounce + '"';
+            if (Math.Abs(MinimumBounceVelocity) > 0.0001) result += " minbouncevel=\"" + MinimumBounceVelocity + '"';
+            if (Math.Abs(Stickiness) > 0.0001) result += " stickiness=\"" + Stickiness + '"';
+            return result + " />" + Environment.NewLine;
+        }
+
+        public event PropertyChangedEventHandler PropertyChanged;
+    }
+}
