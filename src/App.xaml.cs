@@ -12,6 +12,7 @@ using System.Windows.Threading;
 using Microsoft.Win32;
 using Dorvidex.WorldOfGoo.Cheat.IO;
 using Dorvidex.WorldOfGoo.Cheat.UI;
+using R = Dorvidex.WorldOfGoo.Cheat.SharedHelpers;
 
 namespace Dorvidex.WorldOfGoo.Cheat
 {

@@ -136,5 +136,30 @@ namespace Dorvidex.WorldOfGoo.Cheat
                     write.Write(doc.GetString());
             return true;
         }
+
+        /// <summary>
+        /// 读取修改记录：docPath 不存在时使用默认的空记录。
+        /// </summary>
+        internal static XmlDocument LoadRecord(string docPath)
+        {
+            var doc = new XmlDocument();
+            if (File.Exists(docPath)) doc.Load(docPath);
+            else doc.LoadXml(Properties.Resources.DefaultCheatedXml);
+            return doc;
+        }
+
+        /// <summary>
+        /// 撤销记录中的全部修改所需的子功能：每个功能的 Reverse 子功能执行 ChangedTime 次，
+        /// 次数为负时执行 CheckBox 子功能。
+        /// </summary>
+        internal static IEnumerable<Subfeature> RestoreSubfeatures(XmlNode root, IList<Subfeature> subfeatures)
+        {
+            return root.SelectNodes("Feature").OfType<XmlElement>().SelectMany(n =>
+                {
+                    var time = Convert.ToInt32(n.GetAttribute("ChangedTime"));
+                    var type = time > 0 ? FeatureType.Reverse : FeatureType.CheckBox;
+                    return Enumerable.Repeat(subfeatures.Single(s => s.ID == n.GetAttribute("ID") && s.Type == type), Math.Abs(time));
+                }).ToList();
+        }
     }
 }

@@ -6,6 +6,7 @@ using System;
 using System.Windows;
 using System.Windows.Media.Imaging;
 using System.Windows.Threading;
+using R = Dorvidex.WorldOfGoo.Cheat.SharedHelpers;
 
 namespace Dorvidex.WorldOfGoo.Cheat
 {

@@ -7,6 +7,7 @@ using System.Collections.ObjectModel;
 using System.IO;
 using System.Linq;
 using System.Xml;
+using R = Dorvidex.WorldOfGoo.Cheat.SharedHelpers;
 
 namespace Dorvidex.WorldOfGoo.Cheat
 {

@@ -4,6 +4,7 @@
  */
 using System.Windows;
 using Dorvidex.WorldOfGoo.Cheat.IO;
+using UserLevel = Dorvidex.WorldOfGoo.Cheat.IO.UserType;
 
 namespace Dorvidex.WorldOfGoo.Cheat
 {

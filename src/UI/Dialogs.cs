@@ -12,6 +12,7 @@ using System.Windows;
 using Microsoft.WindowsAPICodePack.Dialogs;
 using System.Windows.Interop;
 using Dorvidex.WorldOfGoo.Cheat.IO;
+using R = Dorvidex.WorldOfGoo.Cheat.SharedHelpers;
 
 namespace Dorvidex.WorldOfGoo.Cheat.UI
 {
@@ -88,7 +89,7 @@ namespace Dorvidex.WorldOfGoo.Cheat.UI
                 }
                 dialog.Show();
             }
-            else MessageBox.Show(pos + Environment.NewLine + R.Details + '：' + R.GetMessage(e), R.Error,
+            else MessageBox.Show(pos + (e == null ? null : Environment.NewLine + R.Details + '：' + R.GetMessage(e)), R.Error,
                                  MessageBoxButton.OK, MessageBoxImage.Error);
             // Both dialogs are modal, so the log entry is written after the user closes the
             // dialog, on either path and even when e is null.
