@@ -4,8 +4,12 @@
  * PropertyChanged so bound editors refresh, even when the value does not change.
  */
 using System;
+using System.Collections.Generic;
+using System.Collections.ObjectModel;
 using System.ComponentModel;
+using System.Linq;
 using System.Xml;
+using R = Dorvidex.WorldOfGoo.Cheat.SharedHelpers;
 
 namespace Dorvidex.WorldOfGoo.Cheat
 {
@@ -76,5 +80,25 @@ namespace Dorvidex.WorldOfGoo.Cheat
         }
 
         public event PropertyChangedEventHandler PropertyChanged;
+
+        /// <summary>
+        /// 读取材质文件中的全部材质。
+        /// </summary>
+        public static ObservableCollection<Material> Load(string path)
+        {
+            var doc = new XmlDocument();
+            doc.LoadXml(IO.BinaryFile.Read(path, true));
+            return new ObservableCollection<Material>(doc.SelectNodes("materials/material").Cast<XmlNode>().Select(n => new Material(n)));
+        }
+
+        /// <summary>
+        /// Writes the materials element with each material's ToString in collection order, as
+        /// Island.Save does for levels.
+        /// </summary>
+        public static void Save(string path, IEnumerable<Material> materials)
+        {
+            IO.BinaryFile.Write(path, materials.Aggregate("<materials>" + Environment.NewLine, (current, material) => current + material) +
+                                      "</materials>" + Environment.NewLine);
+        }
     }
 }
