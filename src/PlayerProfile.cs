@@ -25,6 +25,8 @@ namespace Dorvidex.WorldOfGoo.Cheat
         /// </summary>
         private string rest;
 
+        private static readonly Encoding Latin1 = Encoding.GetEncoding(28591);
+
         public PlayerProfile(string key, string value)
         {
             Key = key;
@@ -95,7 +97,8 @@ namespace Dorvidex.WorldOfGoo.Cheat
         public static List<ProfileItem> ReadFile(string path)
         {
             var items = new List<ProfileItem>();
-            using (var sr = new StreamReader(new MemoryStream(Encoding.UTF8.GetBytes(BinaryFile.Read(path, false)))))
+            // Lengths count UTF-8 bytes, so the reader sees one character per byte.
+            using (var sr = new StreamReader(new MemoryStream(Encoding.UTF8.GetBytes(BinaryFile.Read(path, false))), Latin1))
                 // The list ends with ",0.", whose comma stops the loop.
                 while (char.IsDigit((char)sr.Peek()))
                 {
@@ -110,7 +113,7 @@ namespace Dorvidex.WorldOfGoo.Cheat
         {
             var length = R.ReadInt32(sr);
             sr.Read();
-            return R.ReadChars(sr, length);
+            return Encoding.UTF8.GetString(Latin1.GetBytes(R.ReadChars(sr, length)));
         }
 
         /// <summary>

@@ -38,7 +38,7 @@ namespace Dorvidex.WorldOfGoo.Cheat.Tests
         public void ProfileFileWrittenAndReadKeepsEveryKeyAndValue()
         {
             var path = new GameFolder().Write("pers2.dat", "");
-            var items = new ProfileItem[] { new ProfileItem("countrycode", "US"), new ProfileItem("fullscreen", "1"), new PlayerProfile("profile_0", Example) };
+            var items = new ProfileItem[] { new ProfileItem("countrycode", "US"), new ProfileItem("fullscreen", "1"), new PlayerProfile("profile_0", Example.Replace("davidc", "粘粘")) };
             PlayerProfile.WriteFile(path, items);
 
             var read = PlayerProfile.ReadFile(path);
