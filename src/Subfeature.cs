@@ -40,6 +40,14 @@ namespace Dorvidex.WorldOfGoo.Cheat
         public string NothingChanged { get; private set; }
 
         /// <summary>
+        /// 读取 Features.xml 中一组（Levels 或 Balls）的全部子功能。
+        /// </summary>
+        public static List<Subfeature> Load(XmlNode features, string group)
+        {
+            return features.SelectNodes("Features/" + group + "/Subfeature").Cast<XmlNode>().Select(n => new Subfeature(n)).ToList();
+        }
+
+        /// <summary>
         /// 依次执行所有替换操作。
         /// </summary>
         public void Execute()

@@ -1,7 +1,6 @@
 using System;
 using System.Collections.Generic;
 using System.IO;
-using System.Linq;
 using System.Xml;
 using Dorvidex.WorldOfGoo.Cheat.IO;
 
@@ -29,7 +28,7 @@ namespace Dorvidex.WorldOfGoo.Cheat.Tests
         {
             var doc = new XmlDocument();
             doc.Load(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "Features.xml"));
-            return doc.SelectNodes("Features/" + group + "/Subfeature").Cast<XmlNode>().Select(n => new Subfeature(n)).ToList();
+            return Subfeature.Load(doc, group);
         }
     }
 }

@@ -128,8 +128,8 @@ namespace Dorvidex.WorldOfGoo.Cheat.UI
             try
             {
                 features.Load(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "Features.xml"));
-                levelFeatures = features.SelectNodes("Features/Levels/Subfeature").Cast<XmlNode>().Select(n => new Subfeature(n)).ToList();
-                ballFeatures = features.SelectNodes("Features/Balls/Subfeature").Cast<XmlNode>().Select(n => new Subfeature(n)).ToList();
+                levelFeatures = Subfeature.Load(features, "Levels");
+                ballFeatures = Subfeature.Load(features, "Balls");
             }
             catch (Exception exc)
             {
