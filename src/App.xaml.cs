@@ -142,6 +142,9 @@ namespace Dorvidex.WorldOfGoo.Cheat
             if (result == null) result = GamePath != null || ProfilePath != null || !flag;
             if (result.Value)
             {
+                // The start-up backup dialog closes without ending the app; from the main window on,
+                // closing the last window ends it.
+                ShutdownMode = ShutdownMode.OnLastWindowClose;
                 MainWindow = new WelcomingWindow();
                 MainWindow.Show();
             }
