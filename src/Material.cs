@@ -7,6 +7,7 @@ using System;
 using System.Collections.Generic;
 using System.Collections.ObjectModel;
 using System.ComponentModel;
+using System.Globalization;
 using System.Linq;
 using System.Xml;
 using R = Dorvidex.WorldOfGoo.Cheat.SharedHelpers;
@@ -28,8 +29,8 @@ namespace Dorvidex.WorldOfGoo.Cheat
             Stickiness = stickiness;
         }
         private Material(string id, string friction, string bounce, string minbouncevel, string stickiness) :
-            this(id, Convert.ToDouble(friction), Convert.ToDouble(bounce), Convert.ToDouble(minbouncevel),
-            Convert.ToDouble(stickiness)) { }
+            this(id, Convert.ToDouble(friction, CultureInfo.InvariantCulture), Convert.ToDouble(bounce, CultureInfo.InvariantCulture),
+            Convert.ToDouble(minbouncevel, CultureInfo.InvariantCulture), Convert.ToDouble(stickiness, CultureInfo.InvariantCulture)) { }
         /// <summary>
         /// Missing numeric attributes become "0" before parsing, so an element with only an id
         /// yields a material with all four values at 0.
@@ -66,16 +67,16 @@ namespace Dorvidex.WorldOfGoo.Cheat
         /// <summary>
         /// Values whose magnitude is at most 0.0001 are left out and read back as 0, so friction
         /// 0.00005 is lost on a round trip; an empty ID is also omitted, and doubles are formatted
-        /// with the current culture, matching the parse above.
+        /// with a period, matching the parse above.
         /// </summary>
         public override string ToString()
         {
             string result = "  <material";
             if (!string.IsNullOrEmpty(ID)) result += " id=\"" + ID + '"';
-            if (Math.Abs(Friction) > 0.0001) result += " friction=\"" + Friction + '"';
-            if (Math.Abs(Bounce) > 0.0001) result += " bounce=\"" + Bounce + '"';
-            if (Math.Abs(MinimumBounceVelocity) > 0.0001) result += " minbouncevel=\"" + MinimumBounceVelocity + '"';
-            if (Math.Abs(Stickiness) > 0.0001) result += " stickiness=\"" + Stickiness + '"';
+            if (Math.Abs(Friction) > 0.0001) result += " friction=\"" + Friction.ToString(CultureInfo.InvariantCulture) + '"';
+            if (Math.Abs(Bounce) > 0.0001) result += " bounce=\"" + Bounce.ToString(CultureInfo.InvariantCulture) + '"';
+            if (Math.Abs(MinimumBounceVelocity) > 0.0001) result += " minbouncevel=\"" + MinimumBounceVelocity.ToString(CultureInfo.InvariantCulture) + '"';
+            if (Math.Abs(Stickiness) > 0.0001) result += " stickiness=\"" + Stickiness.ToString(CultureInfo.InvariantCulture) + '"';
             return result + " />" + Environment.NewLine;
         }
 

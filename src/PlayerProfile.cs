@@ -71,8 +71,7 @@ namespace Dorvidex.WorldOfGoo.Cheat
                 PlayedLevels = new ObservableCollection<PlayedLevel>();
                 for (var i = Convert.ToInt32(next()); i > 0; i--) PlayedLevels.Add(new PlayedLevel(next(), next(), next(), next()));
                 for (var i = Convert.ToInt32(next()); i > 0; i--) PlayedLevels.Add(new PlayedLevel(next()));
-                // The tower starts with '_' and runs to the next ",_"; numbers saved in a
-                // comma-decimal culture hold commas, so it cannot be split at commas.
+                // The tower starts with '_' and runs to the next ",_".
                 var towerEnd = value.IndexOf(",_", position, StringComparison.Ordinal);
                 rest = value.Substring(towerEnd);
                 Tower = new ObservableCollection<WorldOfGooCorporationData>();

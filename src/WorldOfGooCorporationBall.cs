@@ -1,4 +1,5 @@
 using System;
+using System.Globalization;
 
 namespace Dorvidex.WorldOfGoo.Cheat
 {
@@ -34,7 +35,8 @@ namespace Dorvidex.WorldOfGoo.Cheat
         /// <param name="cy">纵坐标。</param>
         /// <param name="vx">横向速度。</param>
         /// <param name="vy">纵向速度。</param>
-        public WorldOfGooCorporationBall(string type, string cx, string cy, string vx, string vy) : this(type, Convert.ToDouble(cx), Convert.ToDouble(cy), Convert.ToDouble(vx), Convert.ToDouble(vy)) { }
+        public WorldOfGooCorporationBall(string type, string cx, string cy, string vx, string vy) : this(type, Convert.ToDouble(cx, CultureInfo.InvariantCulture),
+            Convert.ToDouble(cy, CultureInfo.InvariantCulture), Convert.ToDouble(vx, CultureInfo.InvariantCulture), Convert.ToDouble(vy, CultureInfo.InvariantCulture)) { }
 
         /// <summary>
         /// 横坐标。
@@ -91,7 +93,7 @@ namespace Dorvidex.WorldOfGoo.Cheat
         {
             // Fields are colon-separated with a trailing colon; for example, the default ball
             // gives "b:Drained:0:0:0:0:".
-            return string.Format("b:{0}:{1}:{2}:{3}:{4}:", BallType, CoordinateX, CoordinateY, VelocityX, VelocityY);
+            return string.Format(CultureInfo.InvariantCulture, "b:{0}:{1}:{2}:{3}:{4}:", BallType, CoordinateX, CoordinateY, VelocityX, VelocityY);
         }
     }
 }

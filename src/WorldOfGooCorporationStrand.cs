@@ -1,4 +1,5 @@
 using System;
+using System.Globalization;
 
 namespace Dorvidex.WorldOfGoo.Cheat
 {
@@ -37,7 +38,7 @@ namespace Dorvidex.WorldOfGoo.Cheat
         /// <param name="nl">自然长度。</param>
         /// <param name="ib">是否由连接产生。</param>
         public WorldOfGooCorporationStrand(string type, string sp, string ep, string sc, string nl, string ib)
-            : this(type, Convert.ToInt32(sp), Convert.ToInt32(ep), Convert.ToDouble(sc), Convert.ToDouble(nl), Convert.ToInt32(ib) == 1) { }
+            : this(type, Convert.ToInt32(sp), Convert.ToInt32(ep), Convert.ToDouble(sc, CultureInfo.InvariantCulture), Convert.ToDouble(nl, CultureInfo.InvariantCulture), Convert.ToInt32(ib) == 1) { }
 
         /// <summary>
         /// 起始粘粘球编号。
@@ -105,8 +106,8 @@ namespace Dorvidex.WorldOfGoo.Cheat
         public override string ToString()
         {
             // For example, the default strand gives "s:Drained:0:1:9:110:0:", and doubles are
-            // formatted in the current culture.
-            return string.Format("s:{0}:{1}:{2}:{3}:{4}:{5}:", BallType, StartPoint, EndPoint, SpringConstant,
+            // formatted with a period, as the game reads them.
+            return string.Format(CultureInfo.InvariantCulture, "s:{0}:{1}:{2}:{3}:{4}:{5}:", BallType, StartPoint, EndPoint, SpringConstant,
                                  NaturalLength, IsBall ? 1 : 0);
         }
     }

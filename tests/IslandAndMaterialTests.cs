@@ -1,4 +1,6 @@
+using System.Globalization;
 using System.Linq;
+using System.Threading;
 using Xunit;
 
 namespace Dorvidex.WorldOfGoo.Cheat.Tests
@@ -36,6 +38,22 @@ namespace Dorvidex.WorldOfGoo.Cheat.Tests
 
             Assert.Equal(materials.Select(m => m.ToString()), Material.Load(path).Select(m => m.ToString()));
             Assert.Equal(new[] { "rock", "ice", "goo" }, Material.Load(path).Select(m => m.ID));
+        }
+
+        [Fact]
+        public void MaterialNumbersKeepPeriodDecimalsUnderACommaDecimalCulture()
+        {
+            var culture = Thread.CurrentThread.CurrentCulture;
+            Thread.CurrentThread.CurrentCulture = new CultureInfo("de-DE");
+            try
+            {
+                var path = new GameFolder().Write(SharedHelpers.MaterialsPath, "<materials><material id=\"rock\" bounce=\"0.1\" /></materials>");
+                var materials = Material.Load(path);
+                Assert.Equal(0.1, materials[0].Bounce);
+                materials[0].Friction = 2.5;
+                Assert.Equal("  <material id=\"rock\" friction=\"2.5\" bounce=\"0.1\" />", materials[0].ToString().TrimEnd());
+            }
+            finally { Thread.CurrentThread.CurrentCulture = culture; }
         }
     }
 }

@@ -1,4 +1,6 @@
+using System.Globalization;
 using System.Linq;
+using System.Threading;
 using Xunit;
 
 namespace Dorvidex.WorldOfGoo.Cheat.Tests
@@ -20,6 +22,22 @@ namespace Dorvidex.WorldOfGoo.Cheat.Tests
             Assert.Equal(140, profile.Tower.OfType<WorldOfGooCorporationStrand>().Single().NaturalLength);
             Assert.EndsWith(":0,_6d917cb0e56f4945dc9e9d1eaa34056f,0", profile.Value);
             Assert.Equal(profile.Value, new PlayerProfile("profile_0", profile.Value).Value);
+        }
+
+        [Fact]
+        public void TowerNumbersKeepPeriodDecimalsUnderACommaDecimalCulture()
+        {
+            var culture = Thread.CurrentThread.CurrentCulture;
+            Thread.CurrentThread.CurrentCulture = new CultureInfo("de-DE");
+            try
+            {
+                var profile = new PlayerProfile("profile_0", Example);
+                Assert.Equal(-488.46, ((WorldOfGooCorporationBall)profile.Tower[0]).CoordinateX);
+                profile.Tower.OfType<WorldOfGooCorporationStrand>().Single().SpringConstant = 9.5;
+                Assert.Contains("_b:Drained:-488.46:11.32:-1.08:0:", profile.Value);
+                Assert.Contains("s:Drained:0:1:9.5:140:0,_", profile.Value);
+            }
+            finally { Thread.CurrentThread.CurrentCulture = culture; }
         }
 
         [Fact]
