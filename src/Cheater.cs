@@ -33,13 +33,13 @@ namespace Dorvidex.WorldOfGoo.Cheat
                 // For example, level id GoingUp with EditFile scene gives
                 // res\levels\GoingUp\GoingUp.scene.bin under the game directory.
                 var path = Path.Combine(gameDirectory, string.Format(@"res\levels\{0}\{0}.{1}.bin", level.ToString("id"), subfeature.EditFile));
-                var value = BinaryFile.Read(path, true);
-                // Execute reads and edits these shared statics, so they must be set before each
-                // call, while value keeps the text as read for the comparison below.
-                Operation.XmlString = (string)value.Clone();
-                Operation.XmlSourceString = (string)value.Clone();
                 try
                 {
+                    var value = BinaryFile.Read(path, true);
+                    // Execute reads and edits these shared statics, so they must be set before each
+                    // call, while value keeps the text as read for the comparison below.
+                    Operation.XmlString = (string)value.Clone();
+                    Operation.XmlSourceString = (string)value.Clone();
                     subfeature.Execute();
                     // Strings compare by content, so unchanged text raises a Warning that the
                     // catch below records, and nothing is written or counted for this subfeature.
@@ -97,11 +97,11 @@ namespace Dorvidex.WorldOfGoo.Cheat
             foreach (var subfeature in subfeatures)
             {
                 var path = Path.Combine(gameDirectory, string.Format(@"res\balls\{0}\{1}.xml.bin", ball.Name, subfeature.EditFile));
-                var value = BinaryFile.Read(path, true);
-                Operation.XmlString = (string)value.Clone();
-                Operation.XmlSourceString = (string)value.Clone();
                 try
                 {
+                    var value = BinaryFile.Read(path, true);
+                    Operation.XmlString = (string)value.Clone();
+                    Operation.XmlSourceString = (string)value.Clone();
                     subfeature.Execute();
                     if (value == Operation.XmlString) throw new Warning(subfeature.NothingChanged);
                     flag = true;
