@@ -6,6 +6,7 @@ using System;
 using System.Collections.ObjectModel;
 using System.IO;
 using System.Linq;
+using System.Security;
 using System.Xml;
 using R = Dorvidex.WorldOfGoo.Cheat.SharedHelpers;
 
@@ -47,6 +48,6 @@ namespace Dorvidex.WorldOfGoo.Cheat
         /// collection order, then closes the element.
         /// </summary>
         public void Save() { IO.BinaryFile.Write(FilePath, Levels.Aggregate(string.Format("<island name=\"{0}\" map=\"{1}\" icon=\"{2}\">{3}",
-            Name, Map, Icon, Environment.NewLine), (current, level) => current + level) + "</island>" + Environment.NewLine); }
+            SecurityElement.Escape(Name), SecurityElement.Escape(Map), SecurityElement.Escape(Icon), Environment.NewLine), (current, level) => current + level) + "</island>" + Environment.NewLine); }
     }
 }

@@ -5,6 +5,7 @@
  */
 using System;
 using System.ComponentModel;
+using System.Security;
 using System.Xml;
 using R = Dorvidex.WorldOfGoo.Cheat.SharedHelpers;
 
@@ -48,7 +49,7 @@ namespace Dorvidex.WorldOfGoo.Cheat
 
         private static string Attribute(string attributeName, string value)
         {
-            return value == null ? null : " " + attributeName + "=\"" + value + '"';
+            return value == null ? null : " " + attributeName + "=\"" + SecurityElement.Escape(value) + '"';
         }
 
         public override string ToString()
