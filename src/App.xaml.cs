@@ -42,14 +42,14 @@ namespace Dorvidex.WorldOfGoo.Cheat
                 var str = Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "Resources/Themes", Settings.ThemeFile + ".baml");
                 if (File.Exists(str))
                 {
-                    Resources = (ResourceDictionary) BamlReader.Load(new FileStream(str, FileMode.Open, FileAccess.Read,
-                                                                                    FileShare.ReadWrite));
+                    using (var stream = new FileStream(str, FileMode.Open, FileAccess.Read, FileShare.ReadWrite))
+                        Resources = (ResourceDictionary) BamlReader.Load(stream);
                     return;
                 }
                 str = Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "Resources/Themes", Settings.ThemeFile + ".xaml");
                 if (!File.Exists(str)) return;
-                Resources = (ResourceDictionary) XamlReader.Load(new FileStream(str, FileMode.Open, FileAccess.Read,
-                                                                                FileShare.ReadWrite));
+                using (var stream = new FileStream(str, FileMode.Open, FileAccess.Read, FileShare.ReadWrite))
+                    Resources = (ResourceDictionary) XamlReader.Load(stream);
             }
             catch
             {

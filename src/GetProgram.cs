@@ -32,7 +32,7 @@ namespace Dorvidex.WorldOfGoo.Cheat
         {
             // Extracts the icon associated with the file at Path, and Int32Rect.Empty keeps the
             // whole image.
-            get { return Imaging.CreateBitmapSourceFromHIcon(Icon.ExtractAssociatedIcon(Path).Handle, Int32Rect.Empty, BitmapSizeOptions.FromEmptyOptions()); }
+            get { using (var icon = Icon.ExtractAssociatedIcon(Path)) return Imaging.CreateBitmapSourceFromHIcon(icon.Handle, Int32Rect.Empty, BitmapSizeOptions.FromEmptyOptions()); }
         }
 
         /// <summary>   

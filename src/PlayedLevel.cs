@@ -146,8 +146,8 @@ namespace Dorvidex.WorldOfGoo.Cheat
         public bool Skipped
         {
             get { return skipped; }
-            // Only "Skipped" is raised here; the setter does nothing else.
-            set { skipped = value; OnPropertyChanged("Skipped"); }
+            // The display strings change with Skipped, so their events are raised too.
+            set { skipped = value; OnPropertyChanged("Skipped"); OnPropertyChanged("MostGoosString"); OnPropertyChanged("FewestMovesString"); OnPropertyChanged("LeastSecondsString"); }
         }
 
         public override string ToString()

@@ -109,7 +109,7 @@ namespace Dorvidex.WorldOfGoo.Cheat.UI
         /// </summary>
         public static readonly RoutedCommand SaveCurrentIsland = new RoutedCommand("SaveCurrentIsland", typeof(MenuItem),
                                                                                    new InputGestureCollection{ new KeyGesture(Key.S, ModifierKeys.Control) });
-        public static readonly RoutedCommand SaveIslands = new RoutedCommand("SaveCurrentIsland", typeof(MenuItem),
+        public static readonly RoutedCommand SaveIslands = new RoutedCommand("SaveIslands", typeof(MenuItem),
                                                                                    new InputGestureCollection { new KeyGesture(Key.S, ModifierKeys.Alt | ModifierKeys.Control) });
         /// <summary>
         /// Island-level fields run from Ctrl+1 to Ctrl+8 in the order ID, name, text, OCD, depends,
