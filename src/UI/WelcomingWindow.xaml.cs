@@ -89,11 +89,7 @@ namespace Dorvidex.WorldOfGoo.Cheat.UI
             BindEdit<PlayedLevel>(PlayedLevels, Commands.EditMostGoos, "最多取得收集球数", EnterType.Int32, l => l.MostGoos, (l, v) => l.MostGoos = Convert.ToInt32(v));
             BindEdit<PlayedLevel>(PlayedLevels, Commands.EditFewestMoves, "最快胜利移动数", EnterType.Int32, l => l.FewestMoves, (l, v) => l.FewestMoves = Convert.ToInt32(v));
             BindEdit<PlayedLevel>(PlayedLevels, Commands.EditLeastSeconds, "最快胜利时间", EnterType.Int32, l => l.LeastSeconds, (l, v) => l.LeastSeconds = Convert.ToInt32(v));
-            Bind(PlayedLevels, Commands.SkipLevels, "跳过关卡", (s, e) =>
-                {
-                    foreach (var level in PlayedLevels.SelectedItems.Cast<PlayedLevel>()) level.Skipped = true;
-                    PlayedLevels.Items.Refresh();
-                });
+            Bind(PlayedLevels, Commands.SkipLevels, "跳过关卡", (s, e) => { foreach (var level in PlayedLevels.SelectedItems.Cast<PlayedLevel>()) level.Skipped = true; });
             Bind(PlayedLevels, Commands.AddPlayedLevel, "添加关卡", (s, e) => CurrentProfile.PlayedLevels.Add(new PlayedLevel("Unnamed", 0, 9999, 9999)));
             Bind(PlayedLevels, Commands.RemovePlayedLevel, "删除关卡", (s, e) => Remove(PlayedLevels, CurrentProfile.PlayedLevels));
 
