@@ -4,7 +4,6 @@
  */
 using System.Windows;
 using Dorvidex.WorldOfGoo.Cheat.IO;
-using UserLevel = Dorvidex.WorldOfGoo.Cheat.IO.UserType;
 
 namespace Dorvidex.WorldOfGoo.Cheat
 {
@@ -14,8 +13,8 @@ namespace Dorvidex.WorldOfGoo.Cheat
         /// Relies on the enum order: SeniorAddinAuthor and every higher level see the element,
         /// while lower levels get Collapsed, which frees the layout space.
         /// </summary>
-        public static Visibility AddinAuthor { get { return Settings.UserLevel >= UserLevel.SeniorAddinAuthor ? Visibility.Visible : Visibility.Collapsed; } }
+        public static Visibility AddinAuthor { get { return Settings.UserLevel >= UserType.SeniorAddinAuthor ? Visibility.Visible : Visibility.Collapsed; } }
 
-        public static Visibility Developer { get { return Settings.UserLevel >= UserLevel.Developer ? Visibility.Visible : Visibility.Collapsed; } }
+        public static Visibility Developer { get { return Settings.UserLevel >= UserType.Developer ? Visibility.Visible : Visibility.Collapsed; } }
     }
 }

@@ -178,7 +178,7 @@ namespace Dorvidex.WorldOfGoo.Cheat.UI
                                                                                       new InputGestureCollection { new KeyGesture(Key.D7, ModifierKeys.Control) });
         public static readonly RoutedCommand EditNaturalLength = new RoutedCommand("EditNaturalLength", typeof(MenuItem),
                                                                                       new InputGestureCollection { new KeyGesture(Key.D8, ModifierKeys.Control) });
-        public static readonly RoutedCommand EditIsBall = new RoutedCommand("EditNaturalLengthIsBall", typeof(MenuItem),
+        public static readonly RoutedCommand EditIsBall = new RoutedCommand("EditIsBall", typeof(MenuItem),
                                                                                       new InputGestureCollection { new KeyGesture(Key.D9, ModifierKeys.Control) });
         /// <summary>
         /// Balls and strands are added by separate commands on Ctrl+N and Ctrl+M, while a single
