@@ -39,16 +39,16 @@ namespace Dorvidex.WorldOfGoo.Cheat
         {
             try
             {
-                var str = Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "Resources/Themes", Settings.ThemeFile + ".baml");
-                if (File.Exists(str))
+                var path = Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "Resources/Themes", Settings.ThemeFile + ".baml");
+                if (File.Exists(path))
                 {
-                    using (var stream = new FileStream(str, FileMode.Open, FileAccess.Read, FileShare.ReadWrite))
+                    using (var stream = new FileStream(path, FileMode.Open, FileAccess.Read, FileShare.ReadWrite))
                         Resources = (ResourceDictionary) BamlReader.Load(stream);
                     return;
                 }
-                str = Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "Resources/Themes", Settings.ThemeFile + ".xaml");
-                if (!File.Exists(str)) return;
-                using (var stream = new FileStream(str, FileMode.Open, FileAccess.Read, FileShare.ReadWrite))
+                path = Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "Resources/Themes", Settings.ThemeFile + ".xaml");
+                if (!File.Exists(path)) return;
+                using (var stream = new FileStream(path, FileMode.Open, FileAccess.Read, FileShare.ReadWrite))
                     Resources = (ResourceDictionary) XamlReader.Load(stream);
             }
             catch
@@ -63,39 +63,39 @@ namespace Dorvidex.WorldOfGoo.Cheat
             // Copies the instance dispatcher into the static field of the same name, reachable
             // without an App reference.
             Dispatcher = base.Dispatcher;
-            // type holds the option still waiting for its value, result is the -c choice (null
-            // when absent), and flag records that a file edit or backup was started.
+            // type holds the option still waiting for its value, createWindow is the -c choice
+            // (null when absent), and edited records that a file edit or backup was started.
             var type = ArgumentType.Invalid;
-            bool? result = null;
-            var flag = false;
-            foreach (var str in e.Args)
+            bool? createWindow = null;
+            var edited = false;
+            foreach (var arg in e.Args)
             {
                 // An option only sets type; the next argument is taken as its value and type is
-                // reset. For "-g game.exe -c 0", GamePath becomes game.exe and result becomes
-                // false.
+                // reset. For "-g game.exe -c 0", GamePath becomes game.exe and createWindow
+                // becomes false.
                 switch (type)
                 {
                     case ArgumentType.Game:
-                        GamePath = str;
+                        GamePath = arg;
                         type = ArgumentType.Invalid;
                         continue;
                     case ArgumentType.Profile:
-                        ProfilePath = str;
+                        ProfilePath = arg;
                         type = ArgumentType.Invalid;
                         continue;
                     case ArgumentType.CreateWindow:
                         // Any value containing the digit 1 counts as true, so "1" and "10" both
                         // show the window.
-                        result = str.Contains("1");
+                        createWindow = arg.Contains("1");
                         type = ArgumentType.Invalid;
                         continue;
                 }
                 // Options match by prefix after lowercasing and trimming leading space, so "-game"
                 // also counts as -g.
-                if (str.ToLower().TrimStart().StartsWith("-g")) type = ArgumentType.Game;
-                else if (str.ToLower().TrimStart().StartsWith("-p")) type = ArgumentType.Profile;
-                else if (str.ToLower().TrimStart().StartsWith("-c")) type = ArgumentType.CreateWindow;
-                else if (str.ToLower().TrimStart().StartsWith("-selectbinfiles"))
+                if (arg.ToLower().TrimStart().StartsWith("-g")) type = ArgumentType.Game;
+                else if (arg.ToLower().TrimStart().StartsWith("-p")) type = ArgumentType.Profile;
+                else if (arg.ToLower().TrimStart().StartsWith("-c")) type = ArgumentType.CreateWindow;
+                else if (arg.ToLower().TrimStart().StartsWith("-selectbinfiles"))
                 {
                     var dialog = new OpenFileDialog
                                      {
@@ -110,37 +110,37 @@ namespace Dorvidex.WorldOfGoo.Cheat
                         Shutdown();
                         return;
                     }
-                    foreach (var t in dialog.FileNames)
+                    foreach (var fileName in dialog.FileNames)
                     {
-                        flag = true;
-                        BinaryFile.Edit(t);
+                        edited = true;
+                        BinaryFile.Edit(fileName);
                     }
                 }
-                else if (str.ToLower().TrimStart().StartsWith("-backupprofile"))
+                else if (arg.ToLower().TrimStart().StartsWith("-backupprofile"))
                 {
-                    flag = true;
+                    edited = true;
                     new BackupProfileDialog().ShowDialog();
                 }
-                else if (File.Exists(str))
+                else if (File.Exists(arg))
                 {
-                    var s = str;
+                    var path = arg;
                     // A shortcut is resolved first so its target is sorted by extension; any other
                     // existing file is opened for editing.
-                    if (s.ToLower().EndsWith(".lnk")) s = R.GetShortcutTarget(s);
-                    if (s.ToLower().EndsWith(".exe")) GamePath = s;
-                    else if (s.ToLower().EndsWith(".dat")) ProfilePath = s;
+                    if (path.ToLower().EndsWith(".lnk")) path = R.GetShortcutTarget(path);
+                    if (path.ToLower().EndsWith(".exe")) GamePath = path;
+                    else if (path.ToLower().EndsWith(".dat")) ProfilePath = path;
                     else
                     {
-                        flag = true;
-                        BinaryFile.Edit(s, true);
+                        edited = true;
+                        BinaryFile.Edit(path, true);
                     }
                 }
             }
             // Without -c, the window shows when a path was given or nothing was edited. With only
-            // "-backupprofile", flag is set and no path exists, so result is false and Shutdown is
-            // called; with no arguments the welcome window opens.
-            if (result == null) result = GamePath != null || ProfilePath != null || !flag;
-            if (result.Value)
+            // "-backupprofile", edited is set and no path exists, so createWindow is false and
+            // Shutdown is called; with no arguments the welcome window opens.
+            if (createWindow == null) createWindow = GamePath != null || ProfilePath != null || !edited;
+            if (createWindow.Value)
             {
                 // The start-up backup dialog closes without ending the app; from the main window on,
                 // closing the last window ends it.
