@@ -27,7 +27,7 @@ namespace Dorvidex.WorldOfGoo.Cheat
         {
             // Becomes true once any subfeature changes its file, and decides whether the record is
             // saved at the end.
-            bool flag = false;
+            bool changed = false;
             foreach (var subfeature in subfeatures)
             {
                 // For example, level id GoingUp with EditFile scene gives
@@ -38,13 +38,13 @@ namespace Dorvidex.WorldOfGoo.Cheat
                     var value = BinaryFile.Read(path, true);
                     // Execute reads and edits these shared statics, so they must be set before each
                     // call, while value keeps the text as read for the comparison below.
-                    Operation.XmlString = (string)value.Clone();
-                    Operation.XmlSourceString = (string)value.Clone();
+                    Operation.XmlString = value;
+                    Operation.XmlSourceString = value;
                     subfeature.Execute();
                     // Strings compare by content, so unchanged text raises a Warning that the
                     // catch below records, and nothing is written or counted for this subfeature.
                     if (value == Operation.XmlString) throw new Warning(subfeature.NothingChanged);
-                    flag = true;
+                    changed = true;
                     BinaryFile.Write(path, Operation.XmlString);
                     // Looks up this feature's entry by ID. SingleOrDefault throws if two entries
                     // share an ID, and that lands in the error catch.
@@ -74,15 +74,15 @@ namespace Dorvidex.WorldOfGoo.Cheat
                 }
             }
             // Nothing changed, so the record file is left as it was.
-            if (!flag) return false;
-            var lst = root.SelectNodes("Feature");
+            if (!changed) return false;
+            var featureNodes = root.SelectNodes("Feature");
             // With no Feature entries left the record file is deleted. Otherwise FileMode.Create
             // truncates it and writes the indented XML text.
-            if (lst != null && lst.Count == 0) File.Delete(docPath);
+            if (featureNodes != null && featureNodes.Count == 0) File.Delete(docPath);
             else
                 using (var fileStream = new FileStream(docPath, FileMode.Create, FileAccess.Write, FileShare.Read))
-                using (var write = new StreamWriter(fileStream))
-                    write.Write(doc.GetString());
+                using (var writer = new StreamWriter(fileStream))
+                    writer.Write(doc.GetString());
             return true;
         }
 
@@ -93,18 +93,18 @@ namespace Dorvidex.WorldOfGoo.Cheat
         /// </summary>
         internal static bool CheatBall(GooBall ball, IEnumerable<Subfeature> subfeatures, string gameDirectory, XmlDocument doc, XmlNode root, string docPath, StringBuilder warning, StringBuilder error)
         {
-            bool flag = false;
+            bool changed = false;
             foreach (var subfeature in subfeatures)
             {
                 var path = Path.Combine(gameDirectory, string.Format(@"res\balls\{0}\{1}.xml.bin", ball.Name, subfeature.EditFile));
                 try
                 {
                     var value = BinaryFile.Read(path, true);
-                    Operation.XmlString = (string)value.Clone();
-                    Operation.XmlSourceString = (string)value.Clone();
+                    Operation.XmlString = value;
+                    Operation.XmlSourceString = value;
                     subfeature.Execute();
                     if (value == Operation.XmlString) throw new Warning(subfeature.NothingChanged);
-                    flag = true;
+                    changed = true;
                     BinaryFile.Write(path, Operation.XmlString);
                     var node = root.SelectNodes("Feature").OfType<XmlElement>().SingleOrDefault(n => n.GetAttribute("ID") == subfeature.ID);
                     if (node == null)
@@ -126,14 +126,14 @@ namespace Dorvidex.WorldOfGoo.Cheat
                     error.AppendFormat(SharedHelpers.ErrorDetails, subfeature.Name, SharedHelpers.Ball, ball.Name, e.GetMessage());
                 }
             }
-            if (!flag) return false;
-            var lst = root.SelectNodes("Feature");
+            if (!changed) return false;
+            var featureNodes = root.SelectNodes("Feature");
             // Deletes the record when the node list is null or empty.
-            if (lst == null || lst.Count == 0) File.Delete(docPath);
+            if (featureNodes == null || featureNodes.Count == 0) File.Delete(docPath);
             else
                 using (var fileStream = new FileStream(docPath, FileMode.Create, FileAccess.Write, FileShare.Read))
-                using (var write = new StreamWriter(fileStream))
-                    write.Write(doc.GetString());
+                using (var writer = new StreamWriter(fileStream))
+                    writer.Write(doc.GetString());
             return true;
         }
 

@@ -49,7 +49,7 @@ namespace Dorvidex.WorldOfGoo.Cheat
                 //构造一个字节缓冲区   
                 var bytes = new byte[2048];
                 using (var fileStream = new FileStream(Assembly.GetCallingAssembly().Location, FileMode.Open, FileAccess.Read))
-                    fileStream.Read(bytes, 0, 2048);
+                    fileStream.Read(bytes, 0, bytes.Length);
                 var time = new DateTime(1970, 1, 1).AddSeconds(BitConverter.ToInt32(bytes, BitConverter.ToInt32(bytes, 60) + 8));
                 // The stamp is treated as UTC and shifted by the current local offset for display.
                 return time + TimeZone.CurrentTimeZone.GetUtcOffset(time);
